@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using System.Xml.XPath;
+using BELLETIA.Dojo.Base.Xml;
+
+namespace BELLETIA.Dojo.Base.ImportExport
+{
+    /// <summary>
+    /// Packs the custom and shared settings files into one XML file for transfer, and unpacks such
+    /// a file back into two files.
+    /// </summary>
+    public class ImportExport
+    {
+
+        //匯出設定用的 XML。
+        public static bool ExportTo(string desFullPath)
+        {
+            try
+            {
+                XElement appInfoCustom = new XElement("AppInfoCustom", new XAttribute("NeedImport", "0"));
+                XElement appInfoCommon = new XElement("AppInfoCommon", new XAttribute("NeedImport", "0"));
+                XDocument doc = new XDocument(
+              new XComment("匯出用的Xml 檔案"),
+              new XElement("DojoConfig", new[]
+              {
+                appInfoCustom,
+                appInfoCommon
+              }));
+                doc.Declaration = new XDeclaration("1.0", "utf-8", "yes");
+
+
+                //XML：匯出資訊
+                String fileCustom = AppInfoXml.AppInfoFileCustom;
+                // A missing settings file is skipped, which leaves its section empty in the
+                // export.
+                if (File.Exists(fileCustom))
+                {
+                    XDocument xDoc = XDocument.Load(fileCustom);
+                    // The loaded root element becomes the single child of its section.
+                    appInfoCustom.Add(xDoc.Elements());
+                }
+
+                String fileCommon = GlobalInfo.strCommonTempFolderPath + "//DojoConfig.xml";
+                if (File.Exists(fileCommon))
+                {
+                    XDocument xDoc = XDocument.Load(fileCommon);
+                    appInfoCommon.Add(xDoc.Elements());
+                }
+
+                // ReplaceNodes swaps every child node, loaded content included, for the given
+                // text.
+                XElement node = doc.XPathSelectElement("//DojoConfig/AppInfoCustom");
+                if (node != null)
+                {
+                    if (node.Value != "0")
+                    {
+                        node.ReplaceNodes("0");
+                    }
+                }
+
+
+                node = doc.XPathSelectElement("//DojoConfig/AppInfoCommon");
+                if (node != null)
+                {
+                    if (node.Value == "0")
+                    {
+                        node.ReplaceNodes("1");
+                    }
+                }
+
+
+                doc.Save(desFullPath);
+
+            }
+            catch (Exception ex)
+            {
+                LogCtrl.WriteTrace(LogLevel.ERROR, ex.GetType(), ex.Message, ex.StackTrace);
+                return false;
+            }
+            return true;
+        }
+
+
+        //匯入惠用的 XML。
+        public static bool ImportTo(string srcFullPath, string desDir)
+        {
+            try
+            {
+                XDocument document = XDocument.Load(srcFullPath);
+                if (document != null)
+                {
+                    // CreateDirectory also creates any missing parent folders.
+                    if (!Directory.Exists(desDir))
+                    {
+                        Directory.CreateDirectory(desDir);
+                    }
+
+                    //取得惠用 AppInfoCustom
+                    XElement node = document.XPathSelectElement("//DojoConfig/AppInfoCustom");
+
+                    //檢查是否是舊格式
+                    if (node == null)
+                    {
+                        // The older layout wraps the same sections in a Root element instead of
+                        // DojoConfig.
+                        node = document.XPathSelectElement("//Root/AppInfoCustom");
+                    }
+                    // If a section is absent in both layouts, its file is not written and any
+                    // existing copy is left as is.
+                    if (node != null)
+                    {
+                        XDocument xDocument0 = new XDocument();
+                        xDocument0.Declaration = new XDeclaration("1.0", "utf-8", "yes");
+                        // The node still belongs to the source document, so Add stores a copy of
+                        // it.
+                        xDocument0.Add(node);
+                        xDocument0.Save(desDir + "\\AppInfoCustom.xml");
+                    }
+
+                    //取得惠用 AppInfoCommon
+                    node = document.XPathSelectElement("//DojoConfig/AppInfoCommon");
+
+                    //檢查是否是舊格式
+                    if (node == null)
+                    {
+                        node = document.XPathSelectElement("//Root/AppInfoCommon");
+                    }
+                    if (node != null)
+                    {
+                        XDocument xDocument1 = new XDocument();
+                        xDocument1.Declaration = new XDeclaration("1.0", "utf-8", "yes");
+                        xDocument1.Add(node);
+                        xDocument1.Save(desDir + "\\DojoConfig.xml");
+                    }
+                }
+
+            }
+            catch (Exception ex)
+            {
+                LogCtrl.WriteTrace(LogLevel.ERROR, ex.GetType(), ex.Message, ex.StackTrace);
+                return false;
+            }
+            return true;
+
+        }
+    }
+}
