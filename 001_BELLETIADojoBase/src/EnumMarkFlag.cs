@@ -4,7 +4,11 @@ namespace BELLETIA.Dojo.Base
     {
         No,
         AITalk,
-        Multi_Speech
+        Multi_Speech,
+        None = No,
+        MultiSpeech = Multi_Speech,
+        MultiSpeechCN,
+        OLD
     }
     public enum OfficeFlag
     {

@@ -48,14 +48,13 @@ namespace BELLETIA.Dojo.Base.ImportExport
                     appInfoCommon.Add(xDoc.Elements());
                 }
 
-                // ReplaceNodes swaps every child node, loaded content included, for the given
-                // text.
+                // The NeedImport flags are set on the sections; their loaded content stays.
                 XElement node = doc.XPathSelectElement("//DojoConfig/AppInfoCustom");
                 if (node != null)
                 {
-                    if (node.Value != "0")
+                    if (node.Attribute("NeedImport").Value != "0")
                     {
-                        node.ReplaceNodes("0");
+                        node.SetAttributeValue("NeedImport", "0");
                     }
                 }
 
@@ -63,9 +62,9 @@ namespace BELLETIA.Dojo.Base.ImportExport
                 node = doc.XPathSelectElement("//DojoConfig/AppInfoCommon");
                 if (node != null)
                 {
-                    if (node.Value == "0")
+                    if (node.Attribute("NeedImport").Value == "0")
                     {
-                        node.ReplaceNodes("1");
+                        node.SetAttributeValue("NeedImport", "1");
                     }
                 }
 
