@@ -4,7 +4,8 @@ set -eu
 cd "$(dirname "$0")"
 need=""
 for p in mono-devel mono-runtime libmono-system-windows-forms4.0-cil libmono-i18n-cjk4.0-cil \
-         libmono-system-io-compression-filesystem4.0-cil libmono-system-xml-linq4.0-cil xvfb xauth; do
+         libmono-system-io-compression-filesystem4.0-cil libmono-system-xml-linq4.0-cil xvfb xauth \
+         espeak-ng gcc libc6-dev; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using BELLETIA.Dojo.Base;
+using BELLETIA.Dojo.Base.Auth;
+using BELLETIA.Dojo.Speech.AITalk;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +23,11 @@ namespace Tests
             GlobalInfo.strCommonTempFolderPath = Dir;
             GlobalInfo.currentLessonPath = Dir + "/lesson/";
             GlobalInfo.TTSType = TTSTypeFlag.None;
+            AuthCtrl.boolCanTextSpeech = false;
+            AuthCtrl.boolCanTextSpeechCN = false;
+            AITalkBase.STR_UDIC_PATH = GlobalInfo.CustomDataFolderPath + "\\AITalk";
+            AITalkBase.STR_UDIC_FULL_FILENAME = AITalkBase.STR_UDIC_PATH + "\\user.wdic";
+            AITalkBase.PAUSE_UDIC_FULL_FILENAME = AITalkBase.STR_UDIC_PATH + "\\user.sdic";
         }
 
         public virtual void Dispose()

@@ -3,6 +3,7 @@ using BELLETIA.Dojo.Base;
 using BELLETIA.Dojo.Base.Xml;
 using System.Text;
 using System.IO;
+using System.IO.Compression;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -581,7 +582,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
             try
             {
                 // 解析辞書を解放する
-                AITalkResultCode IntError = AITalkResultCode.AITALK_SUCCESS;
+                AITalkResultCode IntError = AITalkResultCode.AITALKERR_SUCCESS;
                 // The engine end code decides whether the voice DB name is cleared; if End fails,
                 // the name is kept and the exception skips aitalk.Dispose.
                 IntError = AITalkAPI.End();

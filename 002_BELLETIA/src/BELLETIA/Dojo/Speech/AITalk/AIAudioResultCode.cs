@@ -1,0 +1,27 @@
+namespace BELLETIA.Dojo.Speech.AITalk
+{
+  /// <summary>
+  /// Audio result codes: errors are negative, states such as already opened or nothing queued are
+  /// positive.
+  /// </summary>
+  public enum AIAudioResultCode
+  {
+    AIAUDIOERR_SUCCESS = 0,
+    AIAUDIOERR_INTERNAL_ERROR = -1,
+    AIAUDIOERR_UNSUPPORTED = -2,
+    AIAUDIOERR_INVALID_ARGUMENT = -3,
+    AIAUDIOERR_WAIT_TIMEOUT = -4,
+    AIAUDIOERR_NOT_INITIALIZED = -10,
+    AIAUDIOERR_NOT_OPENED = -11,
+    AIAUDIOERR_ALREADY_OPENED = 11,
+    AIAUDIOERR_INSUFFICIENT = -20,
+    AIAUDIOERR_NO_AUDIO_HARDWARE = -30,
+    AIAUDIOERR_DEVICE_INVALIDATED = -31,
+    AIAUDIOERR_INVALID_CALL = -100,
+    AIAUDIOERR_INVALID_EVENT_ORDINAL = -101,
+    AIAUDIOERR_NO_NOTIFICATION_CALLBACK = -102,
+    AIAUDIOERR_NO_PLAYING = 200,
+    AIAUDIOERR_OUT_OF_MEMORY = -206,
+    AIAUDIOERR_WRITE_FAULT = -1003,
+  }
+}
