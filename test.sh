@@ -12,6 +12,7 @@ if [ -n "$need" ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends $need
 fi
 dotnet build tests/Tests.csproj -c Release -nologo -v q
+dotnet build example/Example.csproj -c Release -nologo -v q
 export MONO_IOMAP=all
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
   tests/bin/Release/net48/Tests.dll -noshadow "$@"
