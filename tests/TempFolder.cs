@@ -14,11 +14,14 @@ namespace Tests
     /// </summary>
     public abstract class TempFolder : IDisposable
     {
+        private static readonly string ExecutablePath = GlobalInfo.dojoExecutablePath;
+
         protected readonly string Dir = Path.Combine(Path.GetTempPath(), "dojo-" + Guid.NewGuid().ToString("N"));
 
         protected TempFolder()
         {
             Directory.CreateDirectory(Dir + "/lesson");
+            GlobalInfo.dojoExecutablePath = ExecutablePath;
             GlobalInfo.CustomDataFolderPath = Dir + "/custom";
             GlobalInfo.strCommonTempFolderPath = Dir;
             GlobalInfo.currentLessonPath = Dir + "/lesson/";
