@@ -14,5 +14,6 @@ fi
 dotnet build tests/Tests.csproj -c Release -nologo -v q
 dotnet build example/Example.csproj -c Release -nologo -v q
 export MONO_IOMAP=all
-xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
   tests/bin/Release/net48/Tests.dll -noshadow "$@"
