@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -40,11 +41,12 @@ namespace SpeechLib
         RedirectStandardInput = true,
         RedirectStandardOutput = true,
       };
-      start.Arguments = string.Format("-v \"{0}\" -s {1} -a {2} {3}", Voice?.Id ?? "en", (int)(175 * Math.Pow(3, Rate / 10.0)), Volume,
+      start.Arguments = string.Format("-b 1 -v \"{0}\" -s {1} -a {2} {3}", Voice?.Id ?? "en", (int)(175 * Math.Pow(3, Rate / 10.0)), Volume,
         output == null ? "--stdout" : "-w \"" + output + "\"");
       paused.Reset();
       process = Process.Start(start);
-      process.StandardInput.Write(Text);
+      byte[] text = Encoding.UTF8.GetBytes(Text);
+      process.StandardInput.BaseStream.Write(text, 0, text.Length);
       process.StandardInput.Close();
       Process running = process;
       speech = Task.Run(() => Play(running, output == null));
