@@ -48,9 +48,18 @@ namespace BELLETIA.Dojo.Base.Xml
             return path.StartsWith("/") ? path : "/" + RootTag + "/" + path;
         }
 
+        /// <summary>
+        /// The node in the user's file, else in the base file, else null.
+        /// </summary>
+        private XmlNode SelectNode(string path)
+        {
+            string xpath = ToXPath(path);
+            return xmlCustom.SelectSingleNode(xpath) ?? xmlBase.SelectSingleNode(xpath);
+        }
+
         public string GetNodeText(string path, string strDefault)
         {
-            XmlNode node = xmlCustom.SelectSingleNode(ToXPath(path)) ?? xmlBase.SelectSingleNode(ToXPath(path));
+            XmlNode node = SelectNode(path);
             return node == null ? strDefault : node.InnerText;
         }
 
@@ -62,7 +71,7 @@ namespace BELLETIA.Dojo.Base.Xml
 
         public bool isHaveNode(string path)
         {
-            return xmlCustom.SelectSingleNode(ToXPath(path)) != null || xmlBase.SelectSingleNode(ToXPath(path)) != null;
+            return SelectNode(path) != null;
         }
 
         /// <summary>
