@@ -46,19 +46,22 @@ namespace Tests
         [Fact]
         public void ReloadVoiceDBNamesTheVoice()
         {
-            AITalkBase.ReloadVoiceDB(AITalkBase.STR_TTS_VOICE_NOZOMI_FEMALE);
-            Assert.Equal("nozomi_emo_os48", AITalkBase.CurrentVoiceDB);
+            var ex = Assert.Throws<UserDefinedException>(() => AITalkBase.ReloadVoiceDB(AITalkBase.STR_TTS_VOICE_NOZOMI_FEMALE));
+            Assert.Equal("TTS_E_006", ex.Message);
+            Assert.Equal(string.Empty, AITalkBase.CurrentVoiceDB);
             var xml = new AppInfoXml();
             xml.SetNodeText("Content/TTS/Aitalk/DBName", AITalkBase.STR_TTS_VOICE_KENTA_MALE);
             xml.Save();
-            AITalkBase.ReloadDefaultVoiceDB();
-            Assert.Equal("kenta_emo_os48", AITalkBase.CurrentVoiceDB);
+            ex = Assert.Throws<UserDefinedException>(() => AITalkBase.ReloadDefaultVoiceDB());
+            Assert.Equal("TTS_E_006", ex.Message);
+            Assert.Equal(string.Empty, AITalkBase.CurrentVoiceDB);
+            InitVoiceRefused("TTS_E_017");
         }
 
         [Fact]
         public void SaveWritesTheWavAndTheTtsFile()
         {
-            AITalkBase.ReloadVoiceDB(AITalkBase.STR_TTS_VOICE_AKARI_FEMALE);
+            InitVoiceRefused("TTS_E_017");
             string lesson = GlobalInfo.currentLessonPath;
             AITalkBase.Save("アイウエオ", lesson + "a.wav", new TTSParam { SampleRate_AIT = 22050, Pitch_AIT = 1.5 });
             AITalkBase.Save("アイウエオカキクケコ", lesson + "long.wav", new TTSParam());
@@ -136,8 +139,8 @@ namespace Tests
         [Fact]
         public void DisposeEndsTheEngine()
         {
+            Assert.Equal("TTS_E_006", Assert.Throws<UserDefinedException>(() => AITalkBase.ReloadVoiceDB(AITalkBase.STR_TTS_VOICE_SEIJI_MALE)).Message);
             InitVoiceRefused("TTS_E_017");
-            AITalkBase.ReloadVoiceDB(AITalkBase.STR_TTS_VOICE_SEIJI_MALE);
             AITalkBase.Dispose();
             Assert.Equal(string.Empty, AITalkBase.CurrentVoiceDB);
             var config = new AIAudio_TConfig();

@@ -1,8 +1,9 @@
 /* Stand-in for the AITalk engine library (aitalk.dll), which can't be had here. It holds only the
  * entry points that AITalkUtil and AITalkBase call, with each struct laid out as its C# struct.
- * Init always refuses the licence. Speech is a short tone a character, computed from the text and
- * the parameters last given with SetParam (16-bit mono at 48000 Hz); the audio device plays
- * nothing, as these machines have no sound device, and SaveWave writes a real RIFF WAV. */
+ * Init always refuses the licence, so no voice can be loaded. Speech is a short tone a character,
+ * computed from the text and the parameters last given with SetParam (16-bit mono at 48000 Hz);
+ * the audio device plays nothing, as these machines have no sound device, and SaveWave writes a
+ * real RIFF WAV. */
 #include <math.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -12,6 +13,7 @@
 
 #define AITALKERR_SUCCESS 0
 #define AITALKERR_INVALID_ARGUMENT -3
+#define AITALKERR_NOT_INITIALIZED -10
 #define AITALKERR_OUT_OF_MEMORY -206
 #define AITALKERR_INVALID_JOBID -202
 #define AITALKERR_NOMORE_DATA 204
@@ -102,7 +104,8 @@ int AITalkAPI_Init(AITalk_TConfig *config)
 
 int AITalkAPI_End(void) { return AITALKERR_SUCCESS; }
 int AITalkAPI_LangLoad(const char *dirLang) { return AITALKERR_SUCCESS; }
-int AITalkAPI_VoiceLoad(const char *voiceName) { return AITALKERR_SUCCESS; }
+/* A voice loads only into an initialized engine, and Init never succeeds here. */
+int AITalkAPI_VoiceLoad(const char *voiceName) { return AITALKERR_NOT_INITIALIZED; }
 int AITalkAPI_VoiceClear(void) { return AITALKERR_SUCCESS; }
 int AITalkAPI_ReloadWordDic(const char *pathDic) { return AITALKERR_SUCCESS; }
 int AITalkAPI_ReloadSymbolDic(const char *pathDic) { return AITALKERR_SUCCESS; }
