@@ -156,6 +156,8 @@ namespace Tests
         [Fact]
         public void SaveToAppInfoXmlReadsBack()
         {
+            var fresh = new SidebarInfo(true);
+            Assert.Equal(new object[] { 300, 230, true, true }, new object[] { fresh.LeftWidth, fresh.BottomHight, fresh.IsLeftExpanded, fresh.IsBottomExpanded });
             Sample().SaveToAppInfoXml();
             AssertSample(new SidebarInfo(true));
         }

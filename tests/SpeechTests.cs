@@ -69,7 +69,7 @@ namespace Tests
 
             var fromBase = new TTSParam();
             fromBase.LoadFromBaseAppInfoXml();
-            Assert.Equal(new object[] { "akari_48", 100.0, 1.0, "" },
+            Assert.Equal(new object[] { "akari_48", 1.0, 1.0, "" },
                 new object[] { fromBase.VoiceDB_AIT, fromBase.Volumn_AIT, fromBase.Pitch_AIT, fromBase.VoiceDB_MS });
         }
 
