@@ -19,7 +19,6 @@
 #define AITALKERR_NOMORE_DATA 204
 #define AITALKERR_LICENSE_ABSENT -100
 #define AITALKERR_LICENSE_REJECTED -102
-#define AITALKSTAT_DONE 12
 #define AIAUDIOERR_SUCCESS 0
 #define AIAUDIOERR_NOT_OPENED -11
 #define AIAUDIOERR_ALREADY_OPENED 11
@@ -152,14 +151,6 @@ int AITalkAPI_TextToSpeech(Job **jobID, const AITalk_TJobParam *jobParam, const 
             job->samples[job->count++] = (int16_t)(amplitude * sin(2 * M_PI * hz * i / SAMPLE_RATE));
     }
     *jobID = job;
-    return AITALKERR_SUCCESS;
-}
-
-int AITalkAPI_GetStatus(Job *jobID, int *status)
-{
-    if (jobID == NULL)
-        return AITALKERR_INVALID_JOBID;
-    *status = AITALKSTAT_DONE;
     return AITALKERR_SUCCESS;
 }
 

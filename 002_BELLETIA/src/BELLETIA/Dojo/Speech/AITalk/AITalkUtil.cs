@@ -99,18 +99,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
         short[] buf = new short[0x4000];
         while (true)
         {
-          AITalkStatusCode status;
-          result = AITalkAPI.GetStatus(jobID, out status);
-          if (result != AITalkResultCode.AITALKERR_SUCCESS)
-          {
-            return result;
-          }
           uint size;
           result = AITalkAPI.GetData(jobID, buf, (uint)buf.Length, out size);
-          for (int i = 0; i < size; i++)
-          {
-            wave.Add(buf[i]);
-          }
+          wave.AddRange(new ArraySegment<short>(buf, 0, (int)size));
           if (result == AITalkResultCode.AITALKERR_NOMORE_DATA)
           {
             break;
