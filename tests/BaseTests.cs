@@ -73,7 +73,7 @@ namespace Tests
         [Fact]
         public void NoSpfFolderWritesNothing()
         {
-            NewList().ReadWrite();
+            Assert.ThrowsAny<IOException>(() => NewList().ReadWrite());
             Assert.False(Directory.Exists(Dir + "/SPF"));
         }
     }

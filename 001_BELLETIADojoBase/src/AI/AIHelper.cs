@@ -45,7 +45,7 @@ namespace BELLETIA.Dojo.Base.AI
                 string strResult = reader.ReadToEnd();
                 reader.Close();
                 stream.Close();
-                if ("Fault occurred".Contains(strResult))
+                if (!strResult.Contains("Fault occurred"))
                 {
                     LogCtrl.WriteTrace(EnumLogMessageKind.Trace, null, strResult, $"Response from AI was got OK!");
                 }

@@ -65,8 +65,10 @@ namespace BELLETIA.Dojo.Base.GeneralistInfo
                 XmlDocument doc = new XmlDocument();
                 XmlReaderSettings TargetXmlSetting = new XmlReaderSettings();//另協設定
                 TargetXmlSetting.IgnoreComments = true;                     //忽視註釋,貌似加不加無所謂
-                XmlReader reader = XmlReader.Create(FileSP, TargetXmlSetting);//使用另外設定載入讀取物件
-                doc.Load(reader);
+                using (XmlReader reader = XmlReader.Create(FileSP, TargetXmlSetting))//使用另外設定載入讀取物件
+                {
+                    doc.Load(reader);
+                }
 
                 XmlNode TargetNodeCLFile = doc.SelectSingleNode("/StartProject/CourseList");//課程列表
                 XmlNode TargetNodeFile = doc.SelectSingleNode("/StartProject/CourseList/Course");//課程列表--檔案
@@ -112,9 +114,10 @@ namespace BELLETIA.Dojo.Base.GeneralistInfo
             catch (Exception err)
             {
                 // Any failure, such as a missing template, a missing node or too few executable
-                // paths, is only logged. No file may be written, or the file is left without the
-                // spacing step.
+                // paths, is logged and goes on to the caller. No file may be written, or the file
+                // is left without the spacing step.
                 LogCtrl.WriteTrace(LogCtrl.LblType.L_UNEXPECT, this.GetType(), err.Message,err.StackTrace);
+                throw;
             }
         }      
       
