@@ -112,7 +112,6 @@ namespace Tests
             {
                 Assert.Equal(0, archive.Entries.Single(e => e.Name == "user.wdic").Length);
             }
-            File.Delete(zip);
 
             AITalkBase.SaveUserDic(AITalkBase.STR_UDIC_FULL_FILENAME, new UserDic(line));
             byte[] saved = File.ReadAllBytes(AITalkBase.STR_UDIC_FULL_FILENAME);
@@ -120,6 +119,10 @@ namespace Tests
             AITalkBase.BackupZip(AITalkBase.STR_UDIC_FULL_FILENAME, zip);
             File.WriteAllText(AITalkBase.STR_UDIC_FULL_FILENAME, "changed");
             AITalkBase.ExtractZip(zip);
+            Assert.Equal(saved, File.ReadAllBytes(AITalkBase.STR_UDIC_FULL_FILENAME));
+            Assert.ThrowsAny<IOException>(() => AITalkBase.BackupZip(AITalkBase.STR_UDIC_FULL_FILENAME, Dir + "/none/backup.zip"));
+            File.WriteAllText(zip, "not a zip");
+            Assert.ThrowsAny<InvalidDataException>(() => AITalkBase.ExtractZip(zip));
             Assert.Equal(saved, File.ReadAllBytes(AITalkBase.STR_UDIC_FULL_FILENAME));
 
             AITalkBase.LoadDictionary();

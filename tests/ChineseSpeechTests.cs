@@ -43,8 +43,9 @@ namespace Tests
             Assert.Equal("Mandarin", tts.Param.VoiceDB_MS);
 
             int byteRate = BitConverter.ToInt32(wav, 28);
-            Assert.Equal((int)Math.Round((double)wav.Length / byteRate) * 1000, ChineseSpeechHelper.WavTimeLong(Dir + "/a.wav"));
+            Assert.Equal((int)Math.Round((double)wav.Length / byteRate * 1000), ChineseSpeechHelper.WavTimeLong(Dir + "/a.wav"));
             Assert.Equal(0, ChineseSpeechHelper.WavTimeLong(Dir + "/none.wav"));
+            Assert.ThrowsAny<IOException>(() => new ChineseSpeechHelper().WriteVoice(param, Dir + "/none/b.wav", "你好"));
         }
 
         [Fact]
@@ -73,6 +74,15 @@ namespace Tests
             helper.Speak("你好，世界。你好，世界。你好，世界。");
             Assert.True(Within(() => !helper.IsReadDone()));
             helper.IsReadFinish();
+            Assert.True(helper.IsReadDone());
+
+            helper.Delay = 1000;
+            helper.Speak("你好");
+            Assert.False(helper.IsReadDone());
+            Thread.Sleep(500);
+            helper.Stop();
+            Assert.True(helper.IsReadDone());
+            Thread.Sleep(1000);
             Assert.True(helper.IsReadDone());
         }
 

@@ -20,6 +20,7 @@ namespace Tests
             Assert.Equal("トウキョウ", dic.Read);
             Assert.Equal(new[] { new AccentInfo { AccentType = 0, AccentLen = 4 } }, dic.AccInfoList);
             Assert.Equal(Line, dic.ToString());
+            Assert.Equal(EnumPOS.N_PN_GROUP, new UserDic("名詞-固有名詞-組織;国連;2000;コクレン;0-4:*").POSType);
             Assert.Equal("記号-一般;●;0;マル;:*", new UserDic("記号-一般;●;9;マル;") { AccInfoList = null }.ToString());
         }
 
@@ -125,6 +126,10 @@ namespace Tests
             ctrl.ReadWord(new UserDic("名詞-一般;東京都;2000;トウキョウト;2-4,1-1:*"));
             Assert.Equal("[ト- ウ+ キョ- ウ-] [ト+]", Flags(ctrl));
             Assert.Equal("2-4,1-1", Types(ctrl));
+
+            ctrl.ReadWord(new UserDic("名詞-一般;本家;2000;ホンケー;1-2,0-2:*"));
+            ctrl.Up(1);
+            Assert.Equal("[ホ- ン+] [ケ- ー+]", Flags(ctrl));
         }
     }
 

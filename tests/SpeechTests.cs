@@ -20,6 +20,7 @@ namespace Tests
         public void SaveEncryptsAndReadGivesContextAndParametersBack()
         {
             new TTSFile { Path = Dir + "/a.tts", Context = "こんにちは", Param = Param() }.Save();
+            Assert.ThrowsAny<IOException>(() => new TTSFile { Path = Dir + "/none/a.tts" }.Save());
             Assert.Throws<XmlException>(() => new XmlDocument().Load(Dir + "/a.tts"));
             Assert.True(TTSFile.IsSameTTSWithCurrent(Dir + "/a.tts"));
 
@@ -71,6 +72,11 @@ namespace Tests
             fromBase.LoadFromBaseAppInfoXml();
             Assert.Equal(new object[] { "akari_48", 1.0, 1.0, "" },
                 new object[] { fromBase.VoiceDB_AIT, fromBase.Volumn_AIT, fromBase.Pitch_AIT, fromBase.VoiceDB_MS });
+
+            GlobalInfo.dojoExecutablePath = GlobalInfo.CustomDataFolderPath = Dir + "/empty";
+            loaded.LoadFromAppInfoXml();
+            fromBase.LoadFromBaseAppInfoXml();
+            Assert.Equal(new[] { 1.0, 1.0 }, new[] { loaded.Volumn_AIT, fromBase.Volumn_AIT });
         }
 
         [Fact]

@@ -50,8 +50,7 @@ namespace BELLETIA.Dojo.Speech
         public void Save()
         {
             // Writes the recording's text and both voice parameter sets as XML, encrypted into
-            // Path. Errors are logged and not thrown, so callers cannot tell that the file is
-            // absent.
+            // Path. Errors are logged and go on to the caller.
             LogCtrl.MethodStart();
             try
             {
@@ -141,6 +140,7 @@ namespace BELLETIA.Dojo.Speech
             catch (Exception ex)
             {
                 LogCtrl.WriteTrace(2, ex.GetType(), ex.Message, ex.StackTrace);
+                throw;
             }
         }
 

@@ -115,8 +115,7 @@ namespace BELLETIA.Dojo.Speech
             AppInfoXml appInfoXml = new AppInfoXml();
             this.VoiceDB_AIT = appInfoXml.GetNodeText("Content/TTS/Aitalk/DBName", "akari_48");
             this.SampleRate_AIT = Convert.ToInt32(appInfoXml.GetNodeText("Content/TTS/Aitalk/SampleRate", "48000"));
-            // The Volumn default here is "100", while a missing value elsewhere defaults to 1.0.
-            this.Volumn_AIT = Convert.ToDouble(appInfoXml.GetNodeText("Content/TTS/Aitalk/Volumn", "100"));
+            this.Volumn_AIT = Convert.ToDouble(appInfoXml.GetNodeText("Content/TTS/Aitalk/Volumn", "1.00"));
             this.Speed_AIT = Convert.ToDouble(appInfoXml.GetNodeText("Content/TTS/Aitalk/Speed", "1.00"));
             this.Pitch_AIT = Convert.ToDouble(appInfoXml.GetNodeText("Content/TTS/Aitalk/Pitch", "1.00"));
             this.Range_AIT = Convert.ToDouble(appInfoXml.GetNodeText("Content/TTS/Aitalk/Range", "1.00"));
@@ -145,7 +144,7 @@ namespace BELLETIA.Dojo.Speech
             // Same as LoadFromAppInfoXml, but reads through GetNodeTextBase instead.
             this.VoiceDB_AIT = appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/DBName", "akari_48");
             this.SampleRate_AIT = Convert.ToInt32(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/SampleRate", "48000"));
-            this.Volumn_AIT = Convert.ToDouble(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/Volumn", "100"));
+            this.Volumn_AIT = Convert.ToDouble(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/Volumn", "1.00"));
             this.Speed_AIT = Convert.ToDouble(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/Speed", "1.00"));
             this.Pitch_AIT = Convert.ToDouble(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/Pitch", "1.00"));
             this.Range_AIT = Convert.ToDouble(appInfoXml.GetNodeTextBase("Content/TTS/Aitalk/Range", "1.00"));

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace BELLETIA.Dojo.Speech.AITalk
 {
@@ -57,11 +58,14 @@ namespace BELLETIA.Dojo.Speech.AITalk
       uint len,
       out uint size);
 
+    /// <summary>
+    /// The native side fills bufName, of lenName characters, and gives the name's size back.
+    /// </summary>
     [DllImport("\\AITalk\\aitalk.dll", EntryPoint = "AIAudioAPI_DeviceInfo")]
     public static extern AIAudioResultCode AIAudioAPI_DeviceInfo(
       string desc,
-      string bufName,
+      StringBuilder bufName,
       uint lenName,
-      uint size);
+      out uint size);
   }
 }

@@ -840,9 +840,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
                             System.IO.Compression.ZipFile.Open(strZipName,
                             System.IO.Compression.ZipArchiveMode.Update))
                     {
-                        // Update mode opens an existing zip or creates a new one.
-                        // CreateEntryFromFile adds a new entry even if one with the same name
-                        // already exists, so repeated backups into one zip add duplicate entries.
+                        // Update mode opens an existing zip or creates a new one. An entry of the
+                        // same name is removed first, so a repeated backup replaces it.
+                        zipArchive.GetEntry(Path.GetFileName(strUserDicName))?.Delete();
                         zipArchive.CreateEntryFromFile(strUserDicName, Path.GetFileName(strUserDicName),
                                 System.IO.Compression.CompressionLevel.Fastest);
                     }   
@@ -854,6 +854,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                             System.IO.Compression.ZipFile.Open(strZipName,
                             System.IO.Compression.ZipArchiveMode.Update))
                     {
+                        zipArchive.GetEntry(Path.GetFileName(strUserDicName))?.Delete();
                         zipArchive.CreateEntryFromFile(strUserDicName, Path.GetFileName(strUserDicName),
                                 System.IO.Compression.CompressionLevel.Fastest);
                     }
@@ -861,9 +862,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
             }
             catch (Exception DE0)
             {
-                // All backup errors are logged and swallowed; the caller is not told about a
-                // failure.
+                // All backup errors are logged and go on to the caller.
                 LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, DE0.GetType(), DE0.Message, DE0.StackTrace);
+                throw;
             }
         }
         #endregion
@@ -880,11 +881,12 @@ namespace BELLETIA.Dojo.Speech.AITalk
             {
                 if (File.Exists(strZipName))
                 {
+                    // The current user dictionary is deleted first because ExtractToDirectory
+                    // fails on files that already exist; if extraction then fails, the dictionary
+                    // is written back and the error goes on to the caller.
+                    byte[] oldUserDic = File.Exists(STR_UDIC_FULL_FILENAME) ? File.ReadAllBytes(STR_UDIC_FULL_FILENAME) : null;
                     try
                     {
-                        // The current user dictionary is deleted first because ExtractToDirectory
-                        // fails on files that already exist; if extraction then fails, the error
-                        // is swallowed and the dictionary stays deleted.
                         if (File.Exists(STR_UDIC_FULL_FILENAME))
                         {
                             File.Delete(STR_UDIC_FULL_FILENAME);
@@ -895,6 +897,11 @@ namespace BELLETIA.Dojo.Speech.AITalk
                     }
                     catch (Exception)
                     {
+                        if (oldUserDic != null)
+                        {
+                            File.WriteAllBytes(STR_UDIC_FULL_FILENAME, oldUserDic);
+                        }
+                        throw;
                     }
                     FileCtrl fc = new FileCtrl();
                     // The zip path is passed to a directory-delete helper.
@@ -904,6 +911,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
             catch (Exception DE0)
             {
                 LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, DE0.GetType(), DE0.Message, DE0.StackTrace);
+                throw;
             }
         }
         #endregion
@@ -1022,10 +1030,14 @@ namespace BELLETIA.Dojo.Speech.AITalk
             // load only on a real change.
             if (AITalkBase.CurrentVoiceDB != voiceDB)
             {
-                // The current voice is cleared before loading the new one; if the load then fails,
-                // the old name is kept while the engine holds no voice, and the next call with
-                // that same name skips loading.
+                // The current voice is cleared before loading the new one. Until a load succeeds,
+                // a started engine's name is null: it matches no voice, so the next call loads
+                // again, and it is not empty, so InitVoice still takes the engine as started.
                 VoiceClear();
+                if (_currentVoiceDB != string.Empty)
+                {
+                    _currentVoiceDB = null;
+                }
                 var IntError = AITalkAPI.VoiceLoad(voiceDB);
                 if (IntError != 0)
                 {

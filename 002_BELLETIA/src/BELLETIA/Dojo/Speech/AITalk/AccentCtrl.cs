@@ -127,12 +127,13 @@ namespace BELLETIA.Dojo.Speech.AITalk
                                 // A silent mora cannot be the last high mora. The rise is carried
                                 // over the silent moras that follow, plus one more mora. For
                                 // example, if ン is raised and one more silent mora follows, the
-                                // two moras after ン are also raised.
+                                // two moras after ン are also raised. The carry stops at the
+                                // phrase's End and never reaches the next phrase.
                                 if (regexObjectNone.IsMatch((Accents[intIndex] as Accent).Char))
                                 {
                                     int intSmallTUNum = GetSmallTUNumAfter(Accents, intIndex);
                                     int intEndIndex = intIndex + intSmallTUNum + 1;
-                                    for (int k = intIndex + 1; k <= intEndIndex; k++)
+                                    for (int k = intIndex + 1; k <= intEndIndex && !(Accents[k - 1] as Accent).End; k++)
                                     {
                                         (Accents[k] as Accent).Up = true;
                                     }

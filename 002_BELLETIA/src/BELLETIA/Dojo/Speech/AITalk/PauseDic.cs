@@ -148,6 +148,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
             catch (Exception exc)
             {
                 LogCtrl.WriteTrace(2, exc.GetType(), exc.Message, exc.StackTrace);
+                throw;
             }
         }
 

@@ -342,7 +342,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
         private const string _innerName_N_PN_NAME_NORMAL = "名詞-固有名詞-人名-一般";
         private const string _innerName_N_PN_NAME_FAMILY = "名詞-固有名詞-人名-姓";
         private const string _innerName_N_PN_NAME_FIRST = "名詞-固有名詞-人名-名";
-        private const string _innerName_N_PN_GROUP = "名詞-形容動詞語幹";
+        private const string _innerName_N_PN_GROUP = "名詞-固有名詞-組織";
         private const string _innerName_N_PN_PLACE_NORMAL = "名詞-固有名詞-地域-一般";
         private const string _innerName_N_SA = "名詞-サ変接続";
         private const string _innerName_NOTE_NORMAL = "記号-一般";

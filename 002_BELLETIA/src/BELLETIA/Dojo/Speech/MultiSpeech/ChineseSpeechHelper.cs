@@ -19,6 +19,11 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
         private delegate void NewdelegateSpeak(string n);
 
         /// <summary>
+        /// The background call of the last Speak; Stop drops it.
+        /// </summary>
+        private IAsyncResult m_SpeakCall;
+
+        /// <summary>
         /// Gets or sets VoiceDB.
         /// </summary>
         public string VoiceDB { get; set; } = string.Empty;
@@ -53,14 +58,14 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
         public void Speak(string text)
         {
             LogCtrl.MethodStart();
-            // A new voice is made before the background call, so IsReadDone sees an idle voice
-            // until NewSpeak replaces it again.
+            // A new voice is made before the background call, and IsReadDone counts the call as
+            // reading until it has handed the text to its voice.
             m_Voice = new SpVoice();
 
             NewdelegateSpeak newSpeak = this.NewSpeak;
             // Runs NewSpeak on a thread-pool thread. Nothing calls EndInvoke, so errors there are
             // caught and logged inside NewSpeak.
-            newSpeak.BeginInvoke(text, null, null);
+            m_SpeakCall = newSpeak.BeginInvoke(text, null, null);
         }
 
         private void NewSpeak(string text)
@@ -80,18 +85,19 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                 // Nothing is spoken when VoiceDB is empty or "No DB".
                 if (!string.IsNullOrEmpty(this.VoiceDB) && this.VoiceDB != "No DB")
                 {
-                    m_Voice = new SpVoice();
+                    SpVoice voice = new SpVoice();
+                    m_Voice = voice;
 
                     SpObjectToken objToken = this.GetSelectToken(this.VoiceDB);
 
                     // No matching voice leaves the system default voice.
                     if (objToken != null)
                     {
-                        m_Voice.Voice = objToken;
+                        voice.Voice = objToken;
                     }
 
-                    m_Voice.Volume = this.Volume;
-                    m_Voice.Rate = this.Speed;
+                    voice.Volume = this.Volume;
+                    voice.Rate = this.Speed;
 
                     if (this.Delay > 0)
                     {
@@ -100,9 +106,12 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                         Thread.Sleep(this.Delay);
                     }
 
-                    // Speaks asynchronously, so this returns at once. Speech runs on m_Voice until
-                    // Stop replaces it.
-                    m_Voice.Speak(text.ToString(), SpeechVoiceSpeakFlags.SVSFlagsAsync);
+                    // Speaks asynchronously, so this returns at once. A voice that Stop or a later
+                    // Speak has replaced in the meantime speaks nothing.
+                    if (m_Voice == voice)
+                    {
+                        voice.Speak(text.ToString(), SpeechVoiceSpeakFlags.SVSFlagsAsync);
+                    }
 
                     GC.Collect();
                 }
@@ -127,6 +136,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                     // on the discarded object.
                     m_Voice.Pause();
                     m_Voice = new SpVoice();
+                    m_SpeakCall = null;
                     GC.Collect();
                 }
             }
@@ -279,9 +289,9 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                 // rate of 0 gives infinity, and converting that throws, so the result is 0.
                 double byteRate = BitConverter.ToInt32(byHead, 28);
 
-                // Rounds to whole seconds before multiplying. For example, 352800 bytes at 176400
-                // bytes/s gives 2000 ms.
-                millisecond = Convert.ToInt32(streamWriter.Length / byteRate) * 1000;
+                // Rounds to whole milliseconds. For example, 352800 bytes at 176400 bytes/s gives
+                // 2000 ms.
+                millisecond = Convert.ToInt32(streamWriter.Length / byteRate * 1000);
             }
             catch (Exception ex)
             {
@@ -337,8 +347,8 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
         public void IsReadFinish()
         {
             LogCtrl.MethodStart();
-            // Stops only while speaking. Despite the name, nothing is returned.
-            if (m_Voice.Status.RunningState == SpeechRunState.SRSEIsSpeaking)
+            // Stops only while reading. Despite the name, nothing is returned.
+            if (!this.IsReadDone())
             {
                 this.Stop();
             }
@@ -352,7 +362,8 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
         {
             LogCtrl.MethodStart();
             bool isReadFinish = true;
-            if (m_Voice.Status.RunningState == SpeechRunState.SRSEIsSpeaking)
+            // A Speak whose background call has not yet handed over its text is still reading.
+            if (m_Voice.Status.RunningState == SpeechRunState.SRSEIsSpeaking || (m_SpeakCall != null && !m_SpeakCall.IsCompleted))
             {
                 isReadFinish = false;
             }
@@ -408,6 +419,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
             catch (Exception ex)
             {
                 LogCtrl.WriteTrace(1, ex.GetType(), ex.Message, ex.StackTrace);
+                throw;
             }
         }
     }
