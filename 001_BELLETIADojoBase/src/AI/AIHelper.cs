@@ -18,10 +18,8 @@ namespace BELLETIA.Dojo.Base.AI
         {
             // The endpoint comes from the AI/AIServerPost node of the application config XML on
             // every call.
-            AppInfoXml m_appInfo = new AppInfoXml();
-            HttpWebRequest request = null;
-            string strHttp = m_appInfo.GetNodeText("AI", "AIServerPost");   //Get from config Xml
-            int timeout = 100000;
+            AppInfoXml appInfo = new AppInfoXml();
+            string strHttp = appInfo.GetNodeText("AI", "AIServerPost");   //Get from config Xml
             // TLS 1.2 is forced process-wide through ServicePointManager, so this also affects
             // every later request in the process.
             if (strHttp.StartsWith("https"))
@@ -29,10 +27,10 @@ namespace BELLETIA.Dojo.Base.AI
                 // 设置使用TLS 1.2协议进行连接
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             }
-            request = (HttpWebRequest)WebRequest.Create(strHttp);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(strHttp);
             request.Method = "POST";
             // Timeout is in milliseconds, so 100000 gives the whole request 100 seconds.
-            request.Timeout = timeout;
+            request.Timeout = 100000;
             request.ContentType = "application/json;charset=UTF-8";
             try
             {
@@ -47,7 +45,7 @@ namespace BELLETIA.Dojo.Base.AI
                 stream.Close();
                 if (!strResult.Contains("Fault occurred"))
                 {
-                    LogCtrl.WriteTrace(EnumLogMessageKind.Trace, null, strResult, $"Response from AI was got OK!");
+                    LogCtrl.WriteTrace(EnumLogMessageKind.Trace, null, strResult, "Response from AI was got OK!");
                 }
                 return strResult;
             }

@@ -101,7 +101,7 @@ namespace BELLETIA.Dojo.Base.GeneralistInfo
                     //設定DEMO
                     XmlElement CurrentNode = (XmlElement)TargetNodeCLFile.LastChild;
                     CurrentNode.SetAttribute("FlashButtonType", "DOJO_DEMO");
-                    CurrentNode.SetAttribute("FlashButtonTypeId", 1.ToString() +"_"+ (i + 1).ToString());//流水號
+                    CurrentNode.SetAttribute("FlashButtonTypeId", "1_" + (i + 1));//流水號
                     CurrentNode.SetAttribute("FlashLearnList", "");
                     CurrentNode.SetAttribute("FlashLearnOrder", (i + 1).ToString());
                     CurrentNode.SetAttribute("LType", "");
@@ -134,7 +134,7 @@ namespace BELLETIA.Dojo.Base.GeneralistInfo
                 TargetXml.Formatting = Formatting.Indented;//可以智能化縮進.
                 // Indenting with a newline character at width 0 puts elements on separate lines
                 // with no leading spaces. Passing UTF8Encoding(false) writes no byte order mark.
-                TargetXml.IndentChar = (char)10;//以換行字符作為縮進字符.
+                TargetXml.IndentChar = '\n';//以換行字符作為縮進字符.
                 TargetXml.Indentation = 0; //個人喜歡沒縮進，方便日後修改.
                 doc.Save(TargetXml);//使方法生效，同時也是生成檔案.
             }

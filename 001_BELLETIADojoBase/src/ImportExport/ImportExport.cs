@@ -109,12 +109,12 @@ namespace BELLETIA.Dojo.Base.ImportExport
                     // existing copy is left as is.
                     if (node != null)
                     {
-                        XDocument xDocument0 = new XDocument();
-                        xDocument0.Declaration = new XDeclaration("1.0", "utf-8", "yes");
+                        XDocument customDocument = new XDocument();
+                        customDocument.Declaration = new XDeclaration("1.0", "utf-8", "yes");
                         // The node still belongs to the source document, so Add stores a copy of
                         // it.
-                        xDocument0.Add(node);
-                        xDocument0.Save(desDir + "\\AppInfoCustom.xml");
+                        customDocument.Add(node);
+                        customDocument.Save(desDir + "\\AppInfoCustom.xml");
                     }
 
                     //取得惠用 AppInfoCommon
@@ -127,10 +127,10 @@ namespace BELLETIA.Dojo.Base.ImportExport
                     }
                     if (node != null)
                     {
-                        XDocument xDocument1 = new XDocument();
-                        xDocument1.Declaration = new XDeclaration("1.0", "utf-8", "yes");
-                        xDocument1.Add(node);
-                        xDocument1.Save(desDir + "\\DojoConfig.xml");
+                        XDocument commonDocument = new XDocument();
+                        commonDocument.Declaration = new XDeclaration("1.0", "utf-8", "yes");
+                        commonDocument.Add(node);
+                        commonDocument.Save(desDir + "\\DojoConfig.xml");
                     }
                 }
 

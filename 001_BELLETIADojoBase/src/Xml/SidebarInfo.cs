@@ -22,7 +22,7 @@ namespace BELLETIA.Dojo.Base.Xml
         private const string IsLeftExpandedTag = @"IsLeftExpanded";     //左邊窗格是否展開
         private const string IsBottomExpandedTag = @"IsBottomExpanded";//底部窗格是否展開
         /// <summary>
-        /// Unused in the shown code; Load reads relative to the navigator it is given.
+        /// Unused here; Load reads relative to the navigator it is given.
         /// </summary>
         private const string ContentSidebarInfoTag = @"Content/SidebarInfo";
 
