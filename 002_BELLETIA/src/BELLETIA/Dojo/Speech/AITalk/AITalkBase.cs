@@ -293,7 +293,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
         /// <summary>
         /// 音声エンジンの初期化する
         /// </summary>
-        public static void InitVoice(TTSParam ttaParam, BackgroundWorker bGworker=null)
+        public static void InitVoice(TTSParam ttsParam, BackgroundWorker bGworker=null)
         {
             LogCtrl.MethodStart();
             try
@@ -305,7 +305,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                 if (CurrentVoiceDB == string.Empty)
                 {
                     // 音声エンジンを初期化する
-                    AITalkResultCode IntError = AITalkInit((uint)ttaParam.SampleRate_AIT);
+                    AITalkResultCode IntError = AITalkInit((uint)ttsParam.SampleRate_AIT);
                     if (IntError != 0)
                     {
                         LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, null, IntError.ToString(), string.Empty);
@@ -315,9 +315,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
                     }
                     bGworker?.ReportProgress(30);
                     // 辞書のパスを呼出す
-                    string sililocalDicPath = Path.GetFullPath(GlobalInfo.dojoExecutablePath + STR_TTS_DB);
+                    string dicPath = Path.GetFullPath(GlobalInfo.dojoExecutablePath + STR_TTS_DB);
                     // 解析辞書の読込
-                    IntError = aitalk.LangLoad(sililocalDicPath + @"\lang\standard.aildic");
+                    IntError = aitalk.LangLoad(dicPath + @"\lang\standard.aildic");
                     if (IntError != 0)
                     {
                         // On a language or pause dictionary failure the TTS type is set to OLD
@@ -344,7 +344,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                 bGworker?.ReportProgress(60);
                 // Runs on every call, including when the engine is already running; it does
                 // nothing if the requested voice DB is already loaded.
-                ReloadVoiceDB(ttaParam.VoiceDB_AIT);
+                ReloadVoiceDB(ttsParam.VoiceDB_AIT);
                 bGworker?.ReportProgress(100);
             }
             catch (Exception ex)
@@ -370,10 +370,10 @@ namespace BELLETIA.Dojo.Speech.AITalk
             }
             else
             {
-                TTSParam ttaParam = new TTSParam();
+                TTSParam ttsParam = new TTSParam();
                 // Settings come from the application info XML, not from a caller.
-                ttaParam.LoadFromAppInfoXml();
-                AITalkBase.InitVoice(ttaParam, bGworker);
+                ttsParam.LoadFromAppInfoXml();
+                AITalkBase.InitVoice(ttsParam, bGworker);
             }
         }
 
@@ -582,10 +582,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
             try
             {
                 // 解析辞書を解放する
-                AITalkResultCode IntError = AITalkResultCode.AITALKERR_SUCCESS;
                 // The engine end code decides whether the voice DB name is cleared; if End fails,
                 // the name is kept and the exception skips aitalk.Dispose.
-                IntError = AITalkAPI.End();
+                AITalkResultCode IntError = AITalkAPI.End();
                 if (IntError != 0)
                 {
                     LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, null, IntError.ToString(), string.Empty);
@@ -860,10 +859,10 @@ namespace BELLETIA.Dojo.Speech.AITalk
                     }
                 }
             }
-            catch (Exception DE0)
+            catch (Exception ex)
             {
                 // All backup errors are logged and go on to the caller.
-                LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, DE0.GetType(), DE0.Message, DE0.StackTrace);
+                LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, ex.GetType(), ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -908,9 +907,9 @@ namespace BELLETIA.Dojo.Speech.AITalk
                     fc.DirectoryDelete(strZipName);//アーカイブを解凍するテンポラリフォルダー
                 }
             }
-            catch (Exception DE0)
+            catch (Exception ex)
             {
-                LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, DE0.GetType(), DE0.Message, DE0.StackTrace);
+                LogCtrl.WriteTrace(LogCtrl.LogType.ERROR, ex.GetType(), ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -967,16 +966,16 @@ namespace BELLETIA.Dojo.Speech.AITalk
             // The engine resolves some paths relative to the current directory, so the working
             // directory is switched to the AITalk folder just for Init and restored afterwards.
             // This is process-wide and affects other threads' relative paths during the call.
-            string DojoDic = GlobalInfo.dojoExecutablePath + @"\AITalk";
+            string aitalkPath = GlobalInfo.dojoExecutablePath + @"\AITalk";
             // AITALKが使用するフォルダパスをカレントに設定。
-            System.IO.Directory.SetCurrentDirectory(DojoDic);
+            System.IO.Directory.SetCurrentDirectory(aitalkPath);
 
             AITalk_TConfig stuConfig = new AITalk_TConfig();
             stuConfig.hzVoiceDB = nSampleRate;//データベースが対応しているサンプリングレートを設定
             // Timeout for engine responses, in milliseconds (10 seconds).
             stuConfig.msecTimeout = 10000; //タイムアウト時間を設定
-            stuConfig.dirVoiceDBS = DojoDic + @"\dic";//音声DBのパス
-            stuConfig.pathLicense = DojoDic + @"\dic\aitalk.lic";
+            stuConfig.dirVoiceDBS = aitalkPath + @"\dic";//音声DBのパス
+            stuConfig.pathLicense = aitalkPath + @"\dic\aitalk.lic";
             stuConfig.codeAuthSeed = STR_LICENSE_KEY_NO;
             stuConfig.__reserved__ = 0;
 

@@ -35,7 +35,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
         /// X position of the first mora. Each later mora sits 30 further right, so the third mora
         /// (index 2) gets X = 20 + 2 * 30 = 80.
         /// </summary>
-        private const int INT_START_LOCALTION = 20;
+        private const int INT_START_LOCATION = 20;
 
         #region "プロパティ"
 
@@ -525,7 +525,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                     for (int i = 0; i < strWord.Length; i++)
                     {
                         Accent accent = new Accent();
-                        accent.X = INT_START_LOCALTION + intIndex * 30;
+                        accent.X = INT_START_LOCATION + intIndex * 30;
 
                         #region "アクセント：アクセントによる上下設定と起点、終点設定"
 

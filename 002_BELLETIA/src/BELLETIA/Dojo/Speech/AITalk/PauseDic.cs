@@ -139,8 +139,8 @@ namespace BELLETIA.Dojo.Speech.AITalk
                         // The numbers restart from 0 on every save, so they reflect the current
                         // list order.
                         sw.WriteLine(_preTextNum + intNum++.ToString());
-                        sw.WriteLine(lvi.SubItems[0].Text.ToString());
-                        sw.WriteLine(_preTextTime + lvi.SubItems[1].Text.ToString() + _sufTextTime);
+                        sw.WriteLine(lvi.SubItems[0].Text);
+                        sw.WriteLine(_preTextTime + lvi.SubItems[1].Text + _sufTextTime);
                     }
 
                 }

@@ -16,24 +16,24 @@ namespace BELLETIA.Dojo.Speech.AITalk
                 if (File.Exists(userDicPath))
                 {
                     FileStream fs = new FileStream(userDicPath, FileMode.Open, FileAccess.Read);
-                    StreamReader sr = new StreamReader(fs, Encoding.GetEncoding(932));//code = shift_jis
-                    string file848Data = sr.ReadToEnd();
+                    StreamReader sr = new StreamReader(fs, Encoding.GetEncoding(AITalkBase.INT_AITALK_SHIFT_JIS));//code = shift_jis
+                    string fileData = sr.ReadToEnd();
                     sr.Close();
                     fs.Close();
 
-                    if (file848Data.Length > 0)
+                    if (fileData.Length > 0)
                     {
                         // A line break followed by a blank line rejects the whole file, and the
                         // method returns null.
                         Regex endReg = new Regex("\\n[\\s| ]*\\r");
-                        if (endReg.IsMatch(file848Data))
+                        if (endReg.IsMatch(fileData))
                             return null;
 
-                        file848Data = file848Data.Trim();
+                        fileData = fileData.Trim();
 
                         // Splits on CRLF only. Trim has already removed the trailing blank lines.
                         Regex retDic = new Regex("\r\n");
-                        string[] dicData = retDic.Split(file848Data);
+                        string[] dicData = retDic.Split(fileData);
                         if (dicData != null)
                         {
                             System.Collections.Generic.List<UserDicUp> retUserDicList = new System.Collections.Generic.List<UserDicUp>();
@@ -42,8 +42,8 @@ namespace BELLETIA.Dojo.Speech.AITalk
                             {
                                 if (data.Trim().Length > 0)
                                 {
-                                    UserDicUp get848UserDic = new UserDicUp(data.Trim());
-                                    retUserDicList.Add(get848UserDic);
+                                    UserDicUp userDicUp = new UserDicUp(data.Trim());
+                                    retUserDicList.Add(userDicUp);
                                 }
                             }
                             return retUserDicList;

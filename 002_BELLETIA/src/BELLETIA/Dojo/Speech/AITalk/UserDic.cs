@@ -75,15 +75,15 @@ namespace BELLETIA.Dojo.Speech.AITalk
                         string[] strTmp = strUserDicArr[4]?.Split(':');
                         if ((strTmp != null) && (strTmp.Count() > 0))
                         {
-                            string[] strTmpForesight = strTmp[0].Split(',');
-                            if ((strTmpForesight != null) && (strTmpForesight.Count() > 0))
+                            string[] strAccentPairs = strTmp[0].Split(',');
+                            if ((strAccentPairs != null) && (strAccentPairs.Count() > 0))
                             {
                                 AccInfoList.Clear();
-                                foreach (string foresight in strTmpForesight)
+                                foreach (string accentPair in strAccentPairs)
                                 {
                                     // Each pair is "type-length". For example, "0-4,1-4" gives two
                                     // entries: (type 0, length 4) and (type 1, length 4).
-                                    String[] strAccentTypeAndLen = foresight.Split('-');
+                                    String[] strAccentTypeAndLen = accentPair.Split('-');
                                     AccInfoList.Add(
                                         new AccentInfo()
                                         {
@@ -114,7 +114,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
         {
             string retval;
 
-            switch (POSType)
+            switch (posType)
             {
                 case EnumPOS.N_PN_NORMAL:
                     retval = LangStrXml.GetStrById("TTS_I_042", false);
@@ -297,7 +297,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
         /// Builds the semicolon-separated line that the constructor parses. For example, type
         /// N_NORMAL, word 東京, reading トウキョウ and one accent (0, 4) give "名詞-一般;東京;2000;トウキョウ;0-4:*".
         /// </summary>
-        public string ToString()
+        public new string ToString()
         {
             LogCtrl.MethodStart();
 

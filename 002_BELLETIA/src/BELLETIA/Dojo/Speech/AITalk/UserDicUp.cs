@@ -17,22 +17,22 @@ namespace BELLETIA.Dojo.Speech.AITalk
             if (userDicData != string.Empty)
             {
 
-                Regex g831_ProReg = new Regex("\\) \\(");
-                Regex g831_PosReg = new Regex("品詞 ");
-                Regex g831_DspWordReg = new Regex("見出し語 ");
-                Regex g831_ReadWordReg = new Regex("読み ");
-                Regex g831_ExinfoReg = new Regex("付加情報 ");
+                Regex fieldReg = new Regex("\\) \\(");
+                Regex posReg = new Regex("品詞 ");
+                Regex dspWordReg = new Regex("見出し語 ");
+                Regex readWordReg = new Regex("読み ");
+                Regex exinfoReg = new Regex("付加情報 ");
 
-                string[] arrLine = g831_ProReg.Split(userDicData);
+                string[] arrLine = fieldReg.Split(userDicData);
                 if (arrLine != null)
                 {
                     foreach (string strLine in arrLine)
                     {
-                        if (g831_PosReg.IsMatch(strLine))
+                        if (posReg.IsMatch(strLine))
                         {
                             POSType = EnumPOS.N_NORMAL;
-                            Regex g831_PostReg = new Regex(" \\(");
-                            string[] arrPos = g831_PostReg.Split(strLine);
+                            Regex posTextReg = new Regex(" \\(");
+                            string[] arrPos = posTextReg.Split(strLine);
                             if (arrPos != null && arrPos.Length > 1)
                             {
                                 string strPOSText = arrPos[1];
@@ -45,7 +45,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                                 POSType = GetPOSTypeByInnerName(strPOSText);
                             }
                         }
-                        else if (g831_DspWordReg.IsMatch(strLine))
+                        else if (dspWordReg.IsMatch(strLine))
                         {
                             string[] arrLineSplitSpace = strLine.Split(' ');
                             if (arrLineSplitSpace != null && arrLineSplitSpace.Length > 1)
@@ -55,7 +55,7 @@ namespace BELLETIA.Dojo.Speech.AITalk
                                 DspWord = arrLineSplitSpace[1].Substring(1);
                             }
                         }
-                        else if (g831_ReadWordReg.IsMatch(strLine))
+                        else if (readWordReg.IsMatch(strLine))
                         {
                             string[] arrLineSplitSpace = strLine.Split(' ');
                             if (arrLineSplitSpace != null && arrLineSplitSpace.Length > 1)
@@ -63,13 +63,13 @@ namespace BELLETIA.Dojo.Speech.AITalk
                                 Read = arrLineSplitSpace[1];
                             }
                         }
-                        else if (g831_ExinfoReg.IsMatch(strLine))
+                        else if (exinfoReg.IsMatch(strLine))
                         {
                             Regex reg = new Regex("\\{.*\\}");
-                            Match mathcheResult = reg.Match(strLine);
-                            if (mathcheResult != null && mathcheResult.Length > 0)
+                            Match matchResult = reg.Match(strLine);
+                            if (matchResult != null && matchResult.Length > 0)
                             {
-                                string strAccent = mathcheResult.Value;
+                                string strAccent = matchResult.Value;
                                 // Takes the text inside the outer braces. Only the part before the
                                 // first ':' holds the accent list.
                                 strAccent = strAccent.Substring(1, strAccent.Length - 2);

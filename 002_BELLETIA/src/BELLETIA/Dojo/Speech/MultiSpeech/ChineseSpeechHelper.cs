@@ -16,7 +16,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
         /// Replaced on every Speak and Stop, so status checks only look at the newest voice.
         /// </summary>
         private SpVoice m_Voice;
-        private delegate void NewdelegateSpeak(string n);
+        private delegate void SpeakDelegate(string n);
 
         /// <summary>
         /// The background call of the last Speak; Stop drops it.
@@ -62,7 +62,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
             // reading until it has handed the text to its voice.
             m_Voice = new SpVoice();
 
-            NewdelegateSpeak newSpeak = this.NewSpeak;
+            SpeakDelegate newSpeak = this.NewSpeak;
             // Runs NewSpeak on a thread-pool thread. Nothing calls EndInvoke, so errors there are
             // caught and logged inside NewSpeak.
             m_SpeakCall = newSpeak.BeginInvoke(text, null, null);
@@ -110,7 +110,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                     // Speak has replaced in the meantime speaks nothing.
                     if (m_Voice == voice)
                     {
-                        voice.Speak(text.ToString(), SpeechVoiceSpeakFlags.SVSFlagsAsync);
+                        voice.Speak(text, SpeechVoiceSpeakFlags.SVSFlagsAsync);
                     }
 
                     GC.Collect();
@@ -279,19 +279,19 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                 return millisecond;
             }
 
-            FileStream streamWriter = null;
+            FileStream stream = null;
             try
             {
-                streamWriter = new FileStream(path, FileMode.Open);
+                stream = new FileStream(path, FileMode.Open);
                 byte[] byHead = new byte[44];
-                streamWriter.Read(byHead, 0, 44);
+                stream.Read(byHead, 0, 44);
                 // The byte rate is read from offset 28 of a 44-byte canonical WAV header. A byte
                 // rate of 0 gives infinity, and converting that throws, so the result is 0.
                 double byteRate = BitConverter.ToInt32(byHead, 28);
 
                 // Rounds to whole milliseconds. For example, 352800 bytes at 176400 bytes/s gives
                 // 2000 ms.
-                millisecond = Convert.ToInt32(streamWriter.Length / byteRate * 1000);
+                millisecond = Convert.ToInt32(stream.Length / byteRate * 1000);
             }
             catch (Exception ex)
             {
@@ -300,10 +300,10 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
             }
             finally
             {
-                if (streamWriter != null)
+                if (stream != null)
                 {
-                    streamWriter.Close();
-                    streamWriter.Dispose();
+                    stream.Close();
+                    stream.Dispose();
                 }
             }
 
@@ -325,7 +325,7 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                 {
                     if (c[i] == 12288)                              // 全角的空格要特別處理
                     {
-                        c[i] = (char)32;
+                        c[i] = ' ';
                     }
                     else if (c[i] > 65280 && c[i] < 65375)          // 全角字符（除空格）根據關係轉化
                     {
@@ -401,9 +401,8 @@ namespace BELLETIA.Dojo.Speech.MultiSpeech
                     Thread.Sleep(this.Delay);
                 }
 
-                SpeechStreamFileMode speechStreamFileMode = SpeechStreamFileMode.SSFMCreateForWrite;
                 SpFileStream objStream = new SpFileStream();
-                objStream.Open(filePath, speechStreamFileMode, false);
+                objStream.Open(filePath, SpeechStreamFileMode.SSFMCreateForWrite, false);
                 aVoice.AudioOutputStream = objStream;
                 aVoice.Speak(text, SpeechVoiceSpeakFlags.SVSFDefault);
                 // Blocks the calling thread until the whole file is written (-1 means no timeout).
